@@ -92,7 +92,7 @@ namespace LanvaRen
             GnpPacket request = GnpPacketSerializer.Deserialize(bytes);
             string text;
 
-            if (request != null && request.Type == GnpPacket.PacketType.Read && request.Command == GnpCommands.IDENT
+            if (request.Type == GnpPacket.PacketType.Read && request.Command == GnpCommands.IDENT
                 && request.Data != null && this.identTexts.TryGetValue(request.Data[0], out text))
             {
                 byte[] data = new byte[text.Length + 1];
@@ -100,7 +100,6 @@ namespace LanvaRen
                 Encoding.ASCII.GetBytes(text, 0, text.Length, data, 1);
                 this.SendPacket(new GnpPacket()
                 {
-                    SourceAddress = request.DestinationAddress,
                     SequenceNumber = request.SequenceNumber,
                     Command = request.Command,
                     Type = GnpPacket.PacketType.Reply,
