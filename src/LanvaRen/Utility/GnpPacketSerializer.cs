@@ -23,7 +23,7 @@ namespace LanvaRen
 
             int dataLength = packet.Data == null ? 0 : packet.Data.Length;
 
-            if (dataLength + GnpPacket.HEADER_SIZE > 63)
+            if (dataLength > GnpPacket.MAX_DATA_SIZE)
             {
                 throw new ArgumentOutOfRangeException("packet", "Max. data size exceeded");
             }
