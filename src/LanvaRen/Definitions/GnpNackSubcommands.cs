@@ -38,7 +38,7 @@ namespace LanvaRen
         /// <summary>
         /// Internal firmware error.
         /// </summary>
-        GNP_NACK_INTERNAL_ERROR = 0Xf8,
+        GNP_NACK_INTERNAL_ERROR = 0xF8,
 
         /// <summary>
         /// Firmware reply error.
