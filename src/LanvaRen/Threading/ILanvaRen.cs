@@ -24,7 +24,7 @@ namespace LanvaRen
         void SendLanvaRenPacket(GnpPacket packet);
 
         /// <summary>
-        /// Sends a GP packet to the host and waits for the GNP packet response to be received (waits for response packet with same sequence).
+        /// Sends a GNP packet to the host and waits for the GNP packet response to be received (waits for response packet with same sequence).
         /// </summary>
         /// <param name="packet">LanvaRen packet to be sent.</param>
         /// <returns>Received GNP response packet, null on timeout.</returns>
